@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ArableFiled : MonoBehaviour
+{
+    public Level level = null;
+}

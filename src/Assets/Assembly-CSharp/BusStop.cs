@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BusStop : MonoBehaviour
+{
+    public Transform spawnPoint;
+}

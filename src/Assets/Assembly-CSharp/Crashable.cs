@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Crashable : MonoBehaviour
+{
+    public bool isCrashed = false;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Road : MonoBehaviour 
+{
+    public Transform endPoint;
+    public Transform creationPoint;
+}
