@@ -44,6 +44,7 @@ public class GameMainManager : MonoBehaviour {
 	}
 	
 	void Start () {
+		setUp();
 	}
 	
 	// setting cool stuff
