@@ -75,9 +75,9 @@ public class iTween : MonoBehaviour
 	private void apply(float t)
 	{
 		if (kind == "punchscale") {
-			// Swings out by the amount and back, dying away.
+			// Swings out to the amount times the start scale and back, dying away.
 			float swing = (float)(Math.Sin(t * Math.PI * 3) * (1 - t));
-			transform.localScale = from + to * swing;
+			transform.localScale = new Vector3(from.x * (1 + (to.x - 1) * swing), from.y * (1 + (to.y - 1) * swing), from.z * (1 + (to.z - 1) * swing));
 		} else {
 			Vector3 value = from + (to - from) * t;
 			if (kind == "scale") transform.localScale = value;
