@@ -66,6 +66,14 @@ static class Scene
 		add<TakeScreenShot>("TakeScreenShot");
 		add<Rotate>("Windmill", null, 50, 0, 40);
 
+		// The levels, awake with their objects in place before the LevelManager hides them.
+		Level[] levels = named("Level", 3, (name, i) => {
+			Level level = add<Level>(name, null, 100 * i, 0, 30);
+			make(name + "_1", level.transform, 100 * i, 0, 35);
+			make(name + "_2", level.transform, 100 * i + 10, 0, 35);
+			return level;
+		});
+
 		// The managers, one child each.
 		Managers managers = add<Managers>("Managers");
 		Transform m = managers.transform;
@@ -73,6 +81,7 @@ static class Scene
 		managers.difficultyManager = add<DifficultyManager>("DifficultyManager", m);
 		managers.stageManager = add<StageManager>("StageManager", m);
 		managers.levelManager = add<LevelManager>("LevelManager", m);
+		managers.levelManager.levels = levels;
 		managers.cargoManager = add<CargoManager>("CargoManager", m);
 		managers.gpsManager = add<GpsManager>("GpsManager", m);
 		managers.gpsManager.arrow = make("Arrow", managers.gpsManager.transform);
@@ -128,19 +137,13 @@ static class Scene
 		managers.camera = camera;
 		Camera uiCamera = add<Camera>("UICamera");
 
-		// The fields with their weeds, the levels, the passenger, the cargo and what can be crashed into.
+		// The fields with their weeds, the passenger, the cargo and what can be crashed into.
 		managers.arableFieldManager.fields = named("Field", 3, (name, i) => {
 			ArableFiled field = add<ArableFiled>(name, null, 150 * i, 0, i % 2 == 0 ? -60 : 60);
 			field.level = field.gameObject.AddComponent<Level>();
 			for (int w = 1; w <= 3; w++)
 				collider(make("Weed" + i + "_" + w, field.transform, 150 * i + 5 * w, 0, field.transform.position.z), "CollidableObject", true);
 			return field;
-		});
-		managers.levelManager.levels = named("Level", 3, (name, i) => {
-			Level level = add<Level>(name, null, 100 * i, 0, 30);
-			make(name + "_1", level.transform, 100 * i, 0, 35);
-			make(name + "_2", level.transform, 100 * i + 10, 0, 35);
-			return level;
 		});
 		GameObject passanger = make("Passanger", null);
 		collider(passanger, "CollidableObject", true);

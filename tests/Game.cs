@@ -57,6 +57,12 @@ sealed class Game
 		return Ask("inspect " + name + " " + component).First(l => l.StartsWith(field + " = ")).Substring(field.Length + 3);
 	}
 
+	// A label's text on the screen that `show` prints.
+	public string Label(string name)
+	{
+		return Ask("show").First(l => l.StartsWith(name + ": ")).Substring(name.Length + 2);
+	}
+
 	// Sends the last commands, ends the input and returns all that was printed on standard output and error.
 	public (string output, string errors) End(params string[] commands)
 	{

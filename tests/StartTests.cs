@@ -79,4 +79,13 @@ public class StartTests
 		Assert.Contains("currentGameState = GAME_OVER", output);
 		Assert.Contains("Game ended by user", errors);
 	}
+
+	[Fact]
+	public void AMistypedCommandOrNameIsSaidAndTheRunGoesOn()
+	{
+		var (output, _) = Game.Run("jump", "click BtnNowhere", "click BtnPause", "inspect Player Nothing", "wait x",
+			"call GameEndManager GameEndManager gameEndedByFall 1", "click BtnStartFree", "inspect GameStateManager GameStateManager");
+		Assert.Equal(new[] { "unknown command: jump", "no object named BtnNowhere", "BtnPause is not active", "Player has no Nothing",
+			"not a number: x", "GameEndManager has no public gameEndedByFall taking 1 arguments", "currentGameState = RUNNING" }, output.Trim().Split('\n'));
+	}
 }
