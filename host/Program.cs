@@ -118,7 +118,12 @@ static class Program
 			.FirstOrDefault(mi => mi.Name == w[3] && mi.GetParameters().Length == given.Length);
 		if (method == null) throw new CommandError(w[2] + " has no public " + w[3] + " taking " + given.Length + " arguments");
 		object[] values = method.GetParameters().Select((p, i) => argument(p.ParameterType, given[i])).ToArray();
-		object result = method.Invoke(method.IsStatic ? null : target, values);
+		object result;
+		try {
+			result = method.Invoke(method.IsStatic ? null : target, values);
+		} catch (TargetInvocationException e) {
+			throw new CommandError(w[3] + " failed: " + e.InnerException.Message);
+		}
 		if (method.ReturnType != typeof(void)) Console.WriteLine(w[3] + " = " + format(result));
 	}
 

@@ -63,6 +63,12 @@ sealed class Game
 		return Ask("show").First(l => l.StartsWith(name + ": ")).Substring(name.Length + 2);
 	}
 
+	// A number in an `inspect` value, such as the x of "(1.5, 0, 2)".
+	public static float Number(string value, int index = 0)
+	{
+		return float.Parse(value.Trim('(', ')').Split(',')[index], System.Globalization.CultureInfo.InvariantCulture);
+	}
+
 	// Sends the last commands, ends the input and returns all that was printed on standard output and error.
 	public (string output, string errors) End(params string[] commands)
 	{

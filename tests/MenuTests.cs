@@ -1,16 +1,10 @@
 // The rest of the menus and the template's managers, run from the start as a player would.
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using Xunit;
 
 public class MenuTests
 {
-	private static float number(string text, int index = 0)
-	{
-		return float.Parse(text.Trim('(', ')').Split(',')[index], CultureInfo.InvariantCulture);
-	}
-
 	private static string saved(Game game)
 	{
 		return File.ReadAllText(Path.Combine(game.folder, "SaveGame.json"));
@@ -74,7 +68,7 @@ public class MenuTests
 
 		game.Ask("call ScreenPopUpManager ScreenPopUpManager closePopUp SETTINGS", "wait 0.5");
 		Assert.Equal("True", game.Value("PopUp_SETTINGS", "Transform", "activeSelf"));
-		Assert.InRange(number(game.Value("PopUp_SETTINGS", "Transform", "localScale")), 0.3f, 0.7f);
+		Assert.InRange(Game.Number(game.Value("PopUp_SETTINGS", "Transform", "localScale")), 0.3f, 0.7f);
 		game.Ask("wait 0.6");
 		Assert.Equal("(0, 0, 0)", game.Value("PopUp_SETTINGS", "Transform", "localScale"));
 		Assert.Equal("False", game.Value("PopUp_SETTINGS", "Transform", "activeSelf"));
@@ -104,7 +98,7 @@ public class MenuTests
 	{
 		var game = new Game();
 		game.Ask("click BtnStartFree", "press BtnGas", "wait 15");
-		float x = number(game.Value("Player", "Transform", "position"));
+		float x = Game.Number(game.Value("Player", "Transform", "position"));
 		int counter = int.Parse(game.Value("RoadManager", "RoadManager", "roadCounter"));
 		Assert.Equal((int)(x + 150) / 100 + 1, counter);
 		Assert.Equal(new[] { "RoadPrefab(Clone)" }, game.Value("RoadManager", "RoadManager", "activeRoads").Trim('[', ']').Split(", ").Distinct());
@@ -130,7 +124,7 @@ public class MenuTests
 		game.Ask("wait 9", "release BtnGas", "press BtnBreak", "wait 5");
 		Assert.Equal("True", game.Value("Pivot3", "Transform", "activeSelf"));
 		Assert.Equal("False", game.Value("DropItem1(Clone)", "Transform", "activeSelf"));
-		Assert.True(number(game.Value("DropItem1(Clone)", "Transform", "position")) < number(game.Value("Player", "Transform", "position")) - 10);
+		Assert.True(Game.Number(game.Value("DropItem1(Clone)", "Transform", "position")) < Game.Number(game.Value("Player", "Transform", "position")) - 10);
 		game.End();
 	}
 
@@ -143,7 +137,7 @@ public class MenuTests
 		Assert.Equal("False", game.Value("FollowManager", "FollowManager", "isChaseFailed"));
 		game.Ask("wait 10");
 		Assert.Equal("True", game.Value("FollowManager", "FollowManager", "isChaseFailed"));
-		Assert.True(number(game.Value("FollowManager", "FollowManager", "distanceToPlayer")) > 200);
+		Assert.True(Game.Number(game.Value("FollowManager", "FollowManager", "distanceToPlayer")) > 200);
 
 		game.Ask(Enumerable.Repeat("call StageManager StageManager nextStage", 6).ToArray());
 		var (output, _) = game.End("inspect FollowManager FollowManager");
@@ -156,14 +150,14 @@ public class MenuTests
 		var game = new Game();
 		game.Ask("active BusStopManager on", "call BusStopManager BusStopManager startManager");
 		string stop = game.Value("BusStopManager", "BusStopManager", "lastBusStopPassangerCollected");
-		Assert.Equal(100 * int.Parse(stop.Substring(7)), number(game.Value("Passanger", "Transform", "position")));
+		Assert.Equal(100 * int.Parse(stop.Substring(7)), Game.Number(game.Value("Passanger", "Transform", "position")));
 		Assert.Equal("39", game.Value("TimeManager", "TimeManager", "countDown"));
 		Assert.NotEqual("(0, 0, 0)", game.Value("GpsManager", "Transform", "rotation"));
 
 		game.Ask("touch Player Passanger");
 		string next = game.Value("BusStopManager", "BusStopManager", "lastBusStopPassangerCollected");
 		Assert.NotEqual(stop, next);
-		Assert.Equal(100 * int.Parse(next.Substring(7)), number(game.Value("Passanger", "Transform", "position")));
+		Assert.Equal(100 * int.Parse(next.Substring(7)), Game.Number(game.Value("Passanger", "Transform", "position")));
 		Assert.Equal("True", game.Value("Passanger", "Transform", "activeSelf"));
 		game.End();
 	}

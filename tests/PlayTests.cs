@@ -1,15 +1,9 @@
 // Driving, clearing weeds and the game's ends, run from the start as a player would.
-using System.Globalization;
 using System.IO;
 using Xunit;
 
 public class PlayTests
 {
-	private static float number(string text, int index = 0)
-	{
-		return float.Parse(text.Trim('(', ')').Split(',')[index], CultureInfo.InvariantCulture);
-	}
-
 	private static string weeds(string field, int weed)
 	{
 		return "Weed" + field.Substring(5) + "_" + weed;
@@ -22,16 +16,16 @@ public class PlayTests
 		game.Ask("click BtnStartFree", "press BtnGas", "wait 5");
 		int speed = int.Parse(game.Label("lblSpeed"));
 		Assert.InRange(speed, 40, 100);
-		Assert.True(number(game.Value("Player", "Transform", "position")) > 30);
+		Assert.True(Game.Number(game.Value("Player", "Transform", "position")) > 30);
 		Assert.Equal("0.1", game.Label("lblDistance"));
 
 		game.Ask("release BtnGas", "press BtnBreak", "wait 1");
 		Assert.InRange(int.Parse(game.Label("lblSpeed")), 1, speed - 30);
 		game.Ask("wait 3", "release BtnBreak");
 		Assert.Equal("0", game.Label("lblSpeed"));
-		float stopped = number(game.Value("Player", "Transform", "position"));
+		float stopped = Game.Number(game.Value("Player", "Transform", "position"));
 		game.Ask("press BtnReverse", "wait 2");
-		Assert.True(number(game.Value("Player", "Transform", "position")) < stopped - 1);
+		Assert.True(Game.Number(game.Value("Player", "Transform", "position")) < stopped - 1);
 		game.End();
 	}
 
@@ -45,7 +39,7 @@ public class PlayTests
 		Assert.Equal("1", game.Value("SteeringWheel", "CarSteeringWheel", "wheelAngleScaledToOne"));
 		game.Ask("wait 1");
 		Assert.Equal("30", game.Value("WheelFL", "WheelCollider", "steerAngle"));
-		Assert.True(number(game.Value("Player", "Transform", "rotation"), 1) > 110);
+		Assert.True(Game.Number(game.Value("Player", "Transform", "rotation"), 1) > 110);
 
 		game.Ask("release SteeringWheel", "wait 1");
 		Assert.Equal("0", game.Value("SteeringWheel", "CarSteeringWheel", "wheelAngleScaledToOne"));
@@ -128,7 +122,7 @@ public class PlayTests
 		game.Ask("move Level1_1 7 7 7", "click BtnLevel1");
 		Assert.Equal("(100, 0, 35)", game.Value("Level1_1", "Transform", "position"));
 		Assert.Equal("True", game.Value("Level1", "Transform", "activeSelf"));
-		Assert.InRange(number(game.Value("TimeManager", "TimeManager", "countDown")), 11.9f, 12f);
+		Assert.InRange(Game.Number(game.Value("TimeManager", "TimeManager", "countDown")), 11.9f, 12f);
 		Assert.Equal("UI_GamePlay", game.Ask("show")[0]);
 		Assert.Equal("RUNNING", game.Value("GameStateManager", "GameStateManager", "currentGameState"));
 		game.End();
@@ -138,7 +132,7 @@ public class PlayTests
 		var next = new Game(game.folder);
 		Assert.Contains("BtnLevel3 (alpha 1)", next.Ask("call UIRoot UIManager setUI MAIN_MENU_LEVELS true", "show"));
 		next.Ask("click BtnLevel3");
-		Assert.InRange(number(next.Value("TimeManager", "TimeManager", "countDown")), 35.9f, 36f);
+		Assert.InRange(Game.Number(next.Value("TimeManager", "TimeManager", "countDown")), 35.9f, 36f);
 		next.End();
 	}
 
@@ -164,15 +158,15 @@ public class PlayTests
 		Assert.Equal("True", game.Value("Obstacle", "Crashable", "isCrashed"));
 		Assert.Equal("176", game.Value("Player", "CarControl", "motorPerformancePeak"));
 
-		float before = number(game.Value("TimeManager", "TimeManager", "timer"));
+		float before = Game.Number(game.Value("TimeManager", "TimeManager", "timer"));
 		game.Ask("touch NearMissZone Car", "wait 0.5");
 		Assert.Equal("1", game.Value("NearMissZone", "NearMissManager", "nearMissCounter"));
 		Assert.Equal("200", game.Value("Player", "CarControl", "motorPerformancePeak"));
-		Assert.InRange(number(game.Value("TimeManager", "TimeManager", "timer")) - before, 0.05f, 0.2f);
+		Assert.InRange(Game.Number(game.Value("TimeManager", "TimeManager", "timer")) - before, 0.05f, 0.2f);
 		game.Ask("wait 2");
-		before = number(game.Value("TimeManager", "TimeManager", "timer"));
+		before = Game.Number(game.Value("TimeManager", "TimeManager", "timer"));
 		game.Ask("wait 1");
-		Assert.InRange(number(game.Value("TimeManager", "TimeManager", "timer")) - before, 0.99f, 1.01f);
+		Assert.InRange(Game.Number(game.Value("TimeManager", "TimeManager", "timer")) - before, 0.99f, 1.01f);
 		game.End();
 	}
 
@@ -199,9 +193,9 @@ public class PlayTests
 		var game = new Game();
 		game.Ask("click BtnStartFree", "wait 1", "call GameEndManager GameEndManager startSlowMotionEnd");
 		Assert.Empty(game.Ask("show"));
-		float before = number(game.Value("TimeManager", "TimeManager", "timer"));
+		float before = Game.Number(game.Value("TimeManager", "TimeManager", "timer"));
 		game.Ask("wait 0.5");
-		Assert.InRange(number(game.Value("TimeManager", "TimeManager", "timer")) - before, 0.1f, 0.45f);
+		Assert.InRange(Game.Number(game.Value("TimeManager", "TimeManager", "timer")) - before, 0.1f, 0.45f);
 		Assert.Equal("RUNNING", game.Value("GameStateManager", "GameStateManager", "currentGameState"));
 		game.Ask("wait 1");
 		Assert.Equal("GAME_OVER", game.Value("GameStateManager", "GameStateManager", "currentGameState"));

@@ -51,8 +51,6 @@ namespace UnityEngine
 		}
 
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-
-		public override string ToString() { return FormattableString.Invariant($"({x:0.##}, {y:0.##})"); }
 	}
 
 	// Keeps its Euler angles in degrees (0..360).
