@@ -19,15 +19,13 @@ public class iTween : MonoBehaviour
 
 	public static void PunchScale(GameObject target, Vector3 amount, float time)
 	{
-		Vector3 start = target.transform.localScale;
-		launch(target, "punchscale", start, start, time, false).to = amount;
+		launch(target, "punchscale", time, false).to = amount;
 	}
 
 	public static void ScaleTo(GameObject target, Hashtable args)
 	{
-		Vector3 s = target.transform.localScale;
-		Vector3 end = new Vector3(number(args, "x", s.x), number(args, "y", s.y), number(args, "z", s.z));
-		iTween tween = launch(target, "scale", s, end, number(args, "time", 1f), args["ignoretimescale"] as bool? == true);
+		iTween tween = launch(target, "scale", number(args, "time", 1f), args["ignoretimescale"] as bool? == true);
+		tween.to = new Vector3(number(args, "x", tween.from.x), number(args, "y", tween.from.y), number(args, "z", tween.from.z));
 		tween.onComplete = args["oncomplete"] as string;
 		tween.onCompleteTarget = args["oncompletetarget"] as GameObject ?? target;
 		tween.onCompleteParams = args["oncompleteparams"];
@@ -36,15 +34,14 @@ public class iTween : MonoBehaviour
 	public static void RotateTo(GameObject target, Vector3 rotation, float time)
 	{
 		// The shorter way round on each axis.
-		Vector3 from = target.transform.rotation.eulerAngles;
-		Vector3 turn = new Vector3(shortest(rotation.x - from.x), shortest(rotation.y - from.y), shortest(rotation.z - from.z));
-		launch(target, "rotate", from, from + turn, time, false);
+		iTween tween = launch(target, "rotate", time, false);
+		Vector3 from = tween.from;
+		tween.to = from + new Vector3(shortest(rotation.x - from.x), shortest(rotation.y - from.y), shortest(rotation.z - from.z));
 	}
 
 	private static float shortest(float degrees)
 	{
-		float d = ((degrees % 360f) + 540f) % 360f - 180f;
-		return d;
+		return ((degrees % 360f) + 540f) % 360f - 180f;
 	}
 
 	private static float number(Hashtable args, string key, float defaultValue)
@@ -52,14 +49,14 @@ public class iTween : MonoBehaviour
 		return args.ContainsKey(key) ? Convert.ToSingle(args[key]) : defaultValue;
 	}
 
-	private static iTween launch(GameObject target, string kind, Vector3 from, Vector3 to, float time, bool ignoreTimeScale)
+	// Ends a running tween of the same kind, then starts from the target's scale or rotation as it is.
+	private static iTween launch(GameObject target, string kind, float time, bool ignoreTimeScale)
 	{
 		foreach (iTween running in Engine.components(target).OfType<iTween>().ToList())
 			if (running.kind == kind) running.finish(false);
 		iTween tween = target.AddComponent<iTween>();
 		tween.kind = kind;
-		tween.from = from;
-		tween.to = to;
+		tween.from = kind == "rotate" ? target.transform.rotation.eulerAngles : target.transform.localScale;
 		tween.time = time;
 		tween.ignoreTimeScale = ignoreTimeScale;
 		return tween;
