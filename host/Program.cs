@@ -139,7 +139,11 @@ static class Program
 		if (type == typeof(string)) return text;
 		if (type == typeof(GameObject)) return find(text);
 		if (typeof(Component).IsAssignableFrom(type)) return component(find(text), type.Name);
-		return Convert.ChangeType(number(text), type);
+		try {
+			return Convert.ChangeType(number(text), type);
+		} catch (Exception e) when (e is InvalidCastException || e is OverflowException) {
+			throw new CommandError(text + " is not a " + type.Name);
+		}
 	}
 
 	static void show()

@@ -125,6 +125,8 @@ public class MenuTests
 		Assert.Equal("True", game.Value("Pivot3", "Transform", "activeSelf"));
 		Assert.Equal("False", game.Value("DropItem1(Clone)", "Transform", "activeSelf"));
 		Assert.True(Game.Number(game.Value("DropItem1(Clone)", "Transform", "position")) < Game.Number(game.Value("Player", "Transform", "position")) - 10);
+		game.Ask("call DropItemManager DropItemManager stopAndResetManager");
+		Assert.Equal("False", game.Value("Pivot3", "Transform", "activeSelf"));
 		game.End();
 	}
 

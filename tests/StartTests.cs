@@ -84,8 +84,10 @@ public class StartTests
 	public void AMistypedCommandOrNameIsSaidAndTheRunGoesOn()
 	{
 		var (output, _) = Game.Run("jump", "click BtnNowhere", "click BtnPause", "inspect Player Nothing", "wait x",
-			"call GameEndManager GameEndManager gameEndedByFall 1", "click BtnStartFree", "inspect GameStateManager GameStateManager");
+			"call GameEndManager GameEndManager gameEndedByFall 1", "call Player Rigidbody AddForce 5",
+			"call TimeManager TimeManager startCountDown 1e20", "click BtnStartFree", "inspect GameStateManager GameStateManager");
 		Assert.Equal(new[] { "unknown command: jump", "no object named BtnNowhere", "BtnPause is not active", "Player has no Nothing",
-			"not a number: x", "GameEndManager has no public gameEndedByFall taking 1 arguments", "currentGameState = RUNNING" }, output.Trim().Split('\n'));
+			"not a number: x", "GameEndManager has no public gameEndedByFall taking 1 arguments",
+			"5 is not a Vector3", "1e20 is not a Int32", "currentGameState = RUNNING" }, output.Trim().Split('\n'));
 	}
 }

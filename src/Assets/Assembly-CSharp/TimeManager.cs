@@ -80,6 +80,9 @@ public class TimeManager : MonoBehaviour
         if (mySeconds < 10)
             mySec = mySec.Insert(0, "0");
 
+        if (myHours > 0)
+            return myHou + ":" + myMin + ":" + mySec;
+
         return myMin + ":" + mySec;
     }
 

@@ -51,14 +51,14 @@ public class CollisionDetector : MonoBehaviour {
 				}
 			} else if (collisionLevel == CollisionLevel.LAYER) {
 				// Check layers
-				if (1 << collision.gameObject.layer == detectionLayer.value) {
+				if (((1 << collision.gameObject.layer) & detectionLayer.value) != 0) {
 					log("Collided (ENTER) to an object - " + collision.gameObject.name + " (By LAYER)");
 					collided();
 					broadcast(this.gameObject, collision.gameObject);
 				}
 			} else if (collisionLevel == CollisionLevel.ANY) {
 				// Check tags and layers
-				if (collision.gameObject.tag == tagCollisionObject || 1 << collision.gameObject.layer == detectionLayer) {
+				if (collision.gameObject.tag == tagCollisionObject || ((1 << collision.gameObject.layer) & detectionLayer) != 0) {
 					log("Collided (ENTER) to an object - " + collision.gameObject.name + " (By TAG or LAYER)");
 					collided();
 					broadcast(this.gameObject, collision.gameObject);
@@ -87,7 +87,7 @@ public class CollisionDetector : MonoBehaviour {
 				}
 			} else if (collisionLevel == CollisionLevel.LAYER && collision.gameObject.activeSelf) {
 				// Check layers
-				if (1 << collision.gameObject.layer == detectionLayer.value) {
+				if (((1 << collision.gameObject.layer) & detectionLayer.value) != 0) {
 					log("Collided (TRIGGER) to an object - " + collision.gameObject.name + " (By LAYER)");
 					collision.gameObject.SetActive(false);
 					collided();
@@ -95,7 +95,7 @@ public class CollisionDetector : MonoBehaviour {
 				}
 			} else if (collisionLevel == CollisionLevel.ANY && collision.gameObject.activeSelf) {
 				// Check tags and layers
-				if (collision.gameObject.tag == tagCollisionObject || 1 << collision.gameObject.layer == detectionLayer) {
+				if (collision.gameObject.tag == tagCollisionObject || ((1 << collision.gameObject.layer) & detectionLayer) != 0) {
 					log("Collided (TRIGGER) to an object - " + collision.gameObject.name + " (By TAG or LAYER)");					
 					collision.gameObject.SetActive(false);
 					collided();

@@ -27,14 +27,14 @@ public class CrashDetector : MonoBehaviour{
 				crashed(collision.gameObject);
 			}
 		}else if (detectionType == CrashDetection.LAYER){
-			if((1 << collision.gameObject.layer) == detectionLayer.value ){
+			if(((1 << collision.gameObject.layer) & detectionLayer.value) != 0){
 				log("Crashed to an object - " + collision.gameObject.name + " (By LAYER)");
 				crashed(collision.gameObject);
 			}
 			
 		}else if (detectionType == CrashDetection.ANY){
 			if(collision.gameObject.tag == tagCrashableObject || 
-			   (1 << collision.gameObject.layer) == detectionLayer){
+			   ((1 << collision.gameObject.layer) & detectionLayer) != 0){
 				log("Crashed to an object - " + collision.gameObject.name + " (By TAG or LAYER)");
 				crashed(collision.gameObject);
 			}

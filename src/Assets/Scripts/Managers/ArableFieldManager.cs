@@ -30,11 +30,10 @@ public class ArableFieldManager : MonoBehaviour {
 	public void setRandomField(){
 		resetAllFieldWeeds(true);
 		ArableFiled newField = fields[Random.Range(0, fields.Length)];
-		if(newField == currentField){
-			setRandomField();
-		}else{
-			currentField = newField;
+		while(newField == currentField && fields.Length > 1){
+			newField = fields[Random.Range(0, fields.Length)];
 		}
+		currentField = newField;
 		currentField.level.resetLevelObjects(true);
 		Managers.Instance.gpsManager.setGpsTarget(currentField.gameObject);
 		isAllWeedCleared = false;

@@ -24,7 +24,7 @@ public class BusStopManager : MonoBehaviour {
 		int randomIndex = Random.Range(0, busStops.Length);
 
 		GameObject selectedBusStop = busStops[randomIndex];
-		if(lastBusStopPassangerCollected != selectedBusStop){
+		if(lastBusStopPassangerCollected != selectedBusStop || busStops.Length == 1){
 			lastBusStopPassangerCollected = selectedBusStop;
 			BusStop busStop = selectedBusStop.gameObject.GetComponent<BusStop>();
 			passanger.SetActive(true);

@@ -83,7 +83,7 @@ public class DropItemManager : MonoBehaviour {
 			dropItem.gameObject.rigidbody.velocity = Vector3.zero; // reset velocity
 	        dropItem.gameObject.rigidbody.angularVelocity = Vector3.zero; //reset angular velocity								
 					
-			pivot.transform.rotation =Quaternion.Euler(pivot.transform.rotation.x,Random.Range(-30,30),pivot.transform.rotation.z);
+			pivot.transform.rotation =Quaternion.Euler(pivot.transform.rotation.eulerAngles.x,Random.Range(-30,30),pivot.transform.rotation.eulerAngles.z);
 			dropItem.rigidbody.AddForce(-pivot.gameObject.transform.right*(Random.Range(minPower,maxPower))*dropItem.gameObject.rigidbody.mass);
 	        dropItem.rigidbody.AddTorque(new Vector3(40,40,40)*(Random.Range(minPower,maxPower))*dropItem.gameObject.rigidbody.mass);						
 		}
@@ -122,6 +122,8 @@ public class DropItemManager : MonoBehaviour {
 		timer=0;
 		minTime=minTimeOriginal;
 		maxTime=maxTimeOriginal;
+		if(difficultyLevel==MAX_DIFFIUCULTY_LEVEL)
+			pivots[pivots.Length-1].SetActive(false);
 		difficultyLevel=1;
 
 		PathologicalGames.PoolManager.Pools["DropItemPool"].DespawnAll();

@@ -41,12 +41,12 @@ public class NearMissManager : MonoBehaviour {
 				nearMiss(collision.gameObject);
 			}
 		}else if(detectionType==NearMissDetection.LAYER){
-			if((1<<collision.gameObject.layer)==detectionLayer.value){
+			if(((1<<collision.gameObject.layer)&detectionLayer.value)!=0){
 				log("Near miss  to an object - "+collision.gameObject.name+" (By LAYER)");
 				nearMiss(collision.gameObject);
 			}
 		}else if(detectionType==NearMissDetection.ANY){
-			if(collision.gameObject.tag==tagObject || (1<<collision.gameObject.layer)==detectionLayer){
+			if(collision.gameObject.tag==tagObject || ((1<<collision.gameObject.layer)&detectionLayer)!=0){
 				log("Near miss to an object - "+collision.gameObject.name+" (By TAG or LAYER)");
 				nearMiss(collision.gameObject);
 			}
