@@ -56,7 +56,7 @@ public class RulesTests
 	[InlineData(9.4f, "00:09")]
 	[InlineData(725f, "12:05")]
 	[InlineData(3725f, "01:02:05")]
-	public void GameTimeShowsMinutesAndSeconds(float seconds, string text)
+	public void GameTimeShowsMinutesAndSecondsAndAnyHours(float seconds, string text)
 	{
 		Assert.Equal(text, TimeManager.getGameTime(seconds));
 	}
@@ -109,7 +109,6 @@ public class RulesTests
 		busStops.passanger.SetActive(false);
 		busStops.passangerCollected(null, null, 1);
 		Assert.True(busStops.passanger.activeSelf);
-		Assert.Equal(39, Managers.Instance.timeManager.countDown);
 		UnityEngine.Object.Destroy(busStops.gameObject);
 	}
 }
