@@ -11,9 +11,7 @@ public class StageManager  : MonoBehaviour
     //------------------------------------------------------------------
     public void nextStage()
     {
-        int stageNum = stage;
-
-        if (stageNum + 1 <= NUMBER_OF_STAGES)
+        if (stage + 1 <= NUMBER_OF_STAGES)
         {
             stage++;
             setUpStage(stage);

@@ -76,7 +76,7 @@ public class UI_GamePlay : MonoBehaviour
             iPhoneSettings.generation == iPhoneGeneration.iPadAir1 ||
             iPhoneSettings.generation == iPhoneGeneration.iPadMini1Gen ||
             iPhoneSettings.generation == iPhoneGeneration.iPadMini2Gen ||
-            (int)iPhoneSettings.generation == 10002)
+            iPhoneSettings.generation == iPhoneGeneration.iPadUnknown)
         {
 
             result = true;

@@ -14,7 +14,7 @@ public class FallDetector : MonoBehaviour {
 
 			if(!isFallen){
 				if(this.gameObject.transform.position.y < fallAxisY){
-					log(("Game object fallen more than " + fallAxisY));
+					log("Game object fallen more than " + fallAxisY);
 					broadcast();
 					isFallen = true;
 				}

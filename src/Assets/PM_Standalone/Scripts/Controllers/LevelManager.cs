@@ -25,7 +25,7 @@ public class LevelManager : MonoBehaviour {
 		numberOfLevels=levels.Length;
 		if(setActiveLevel(levelNumber,true)){
 			log("LEVEL NUMBER: "+levelNumber+" SUCCESSFULLY STARTED");
-			Managers.Instance.timeManager.startCountDown((int)(levelNumber*12));
+			Managers.Instance.timeManager.startCountDown(levelNumber*12);
 			log("Count Down: "+Managers.Instance.timeManager.countDown);
 		}else{
 			log("SOME ERROR OCCURED IN THE LEVEL START PROCESS PLEASE CHECK");
